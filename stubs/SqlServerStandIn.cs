@@ -1,6 +1,7 @@
 // Stand-in for SQL Server, which is not on these machines: a DbConnection that keeps the database in
 // one SQLite file (Mono.Data.Sqlite) attached as dbo, so that LINQ to SQL's [dbo].[student] resolves.
-// It rewrites only the T-SQL that SQLite cannot run; it does not pad NCHAR or round decimals.
+// It rewrites only the T-SQL that SQLite cannot run; it does not pad NCHAR or drop the fraction of
+// a Decimal(18,0).
 using System.Data;
 using System.Data.Common;
 using System.Text.RegularExpressions;
